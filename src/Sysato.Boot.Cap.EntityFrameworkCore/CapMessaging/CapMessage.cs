@@ -1,0 +1,31 @@
+using System;
+
+namespace Sysato.Boot.Cap.EntityFrameworkCore.CapMessaging;
+
+
+public class CapMessage
+{
+    public long Id { get; set; }
+
+    /// <summary>
+    /// 消息内容
+    /// </summary>
+    public string? MessagePayload { get; set; }
+
+    /// <summary>
+    /// 主题名
+    /// </summary>
+    public string ExchangeName { get; set; } = null!;
+
+    public DateTime CreatedAt { get; set; }
+
+    public static CapMessage Create(string s, string exchangeName)
+    {
+        return new CapMessage
+        {
+            CreatedAt = DateTime.Now,
+            MessagePayload = s,
+            ExchangeName = exchangeName
+        };
+    }
+}

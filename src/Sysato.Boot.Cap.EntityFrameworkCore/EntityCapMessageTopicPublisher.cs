@@ -1,0 +1,20 @@
+using System.Threading.Tasks;
+using Sysato.Boot.Cap.EntityFrameworkCore.CapMessaging;
+using Moonlit.Cap;
+using Moonlit.EntityFrameworkCore;
+
+namespace Sysato.Boot.Cap.EntityFrameworkCore;
+
+public class EntityCapMessageTopicPublisher : EntityCapMessagePublisherBase, ICapPublisher
+{
+    public EntityCapMessageTopicPublisher(IDbContextCollections dbContextCollections) 
+        : base(dbContextCollections)
+    {
+    }
+
+    public Task PublishMessageAsync(string topicName, string message)
+    {
+        var entity = CapMessage.Create(message, topicName);
+        return SendMessageAsync(entity);
+    }
+}
