@@ -1,0 +1,11 @@
+// Stand-in for Moonlit's MoonlitFaultException.
+using System;
+
+namespace Moonlit;
+
+public class MoonlitFaultException : Exception
+{
+    public MoonlitFaultException(string message) : base(message)
+    {
+    }
+}
