@@ -9,11 +9,11 @@ namespace Sysato.Boot.Cap.EntityFrameworkCore;
 
 public abstract class EntityCapMessagePublisherBase
 {
-    private IDbContextCollections _dbContext;
+    private IDbContextCollections _dbContextCollections;
 
-    protected EntityCapMessagePublisherBase(IDbContextCollections dbContext)
+    protected EntityCapMessagePublisherBase(IDbContextCollections dbContextCollections)
     {
-        _dbContext = dbContext;
+        _dbContextCollections = dbContextCollections;
     }
 
     protected void SendMessage(CapMessage entry)
@@ -23,7 +23,7 @@ public abstract class EntityCapMessagePublisherBase
 
     private DbContext GetDbContext()
     {
-        return _dbContext.GetAll().FirstOrDefault() ?? throw new MoonlitFaultException("当前请求中没有有效的DbContext");
+        return _dbContextCollections.GetAll().FirstOrDefault() ?? throw new MoonlitFaultException("当前请求中没有有效的DbContext");
     }
 
     protected Task SendMessageAsync(CapMessage entry)
