@@ -19,12 +19,12 @@ public class CapMessage
 
     public DateTime CreatedAt { get; set; }
 
-    public static CapMessage Create(string s, string exchangeName)
+    public static CapMessage Create(string messagePayload, string exchangeName)
     {
         return new CapMessage
         {
             CreatedAt = DateTime.Now,
-            MessagePayload = s,
+            MessagePayload = messagePayload,
             ExchangeName = exchangeName
         };
     }
