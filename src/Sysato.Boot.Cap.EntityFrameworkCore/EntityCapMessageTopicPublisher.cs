@@ -14,7 +14,6 @@ public class EntityCapMessageTopicPublisher : EntityCapMessagePublisherBase, ICa
 
     public Task PublishMessageAsync(string topicName, string message)
     {
-        var entity = CapMessage.Create(message, topicName);
-        return SendMessageAsync(entity);
+        return SendMessageAsync(CapMessage.Create(message, topicName));
     }
 }
